@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ControlsScreen : UIScreen
+{
+    public void OnGoBackButton()
+    {
+
+
+        ScreenManager.instance.Pop();
+    }
+}

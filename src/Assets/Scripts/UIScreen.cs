@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIScreen : MonoBehaviour
+{
+    public bool hidePreviousScreen;
+}
