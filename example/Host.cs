@@ -27,8 +27,8 @@ public static class Host
         string argument = words.Length == 2 ? words[1] : "";
         float seconds = 0;
         MethodInfo button = null;
+        UIScreen screen = null;
         bool isKey = Enum.TryParse(argument, out KeyCode key) && Enum.IsDefined(key);
-        UIScreen screen = Object.FindObjectsOfType<UIScreen>().FirstOrDefault(shown => (button = Buttons(shown).FirstOrDefault(method => method.Name == argument)) != null);
         switch (words.FirstOrDefault())
         {
             case "wait" when float.TryParse(argument, out seconds):
@@ -39,7 +39,7 @@ public static class Host
             case "release" when isKey:
                 Input.Release(key);
                 break;
-            case "click" when screen != null:
+            case "click" when (screen = Object.FindObjectsOfType<UIScreen>().FirstOrDefault(shown => (button = Buttons(shown).FirstOrDefault(method => method.Name == argument)) != null)) != null:
                 button.Invoke(screen, null);
                 break;
             case "load" when int.TryParse(argument, out int scene) && scene >= 0 && scene < Application.levels.Count:

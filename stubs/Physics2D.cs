@@ -69,9 +69,8 @@ namespace UnityEngine
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
-            BoxCollider2D nearest = Boxes().Where(box => (layerMask & 1 << box.gameObject.layer) != 0)
-                .OrderBy(box => box.Distance(origin, direction, distance)).FirstOrDefault(box => box.Distance(origin, direction, distance) <= distance);
-            return new RaycastHit2D { collider = nearest };
+            var hits = Boxes().Where(box => (layerMask & 1 << box.gameObject.layer) != 0).Select(box => (box, met: box.Distance(origin, direction, distance)));
+            return new RaycastHit2D { collider = hits.Where(hit => hit.met <= distance).OrderBy(hit => hit.met).FirstOrDefault().box };
         }
 
         internal static void Step()
