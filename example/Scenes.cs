@@ -93,6 +93,7 @@ public static class Scenes
         player.AddComponent<AudioSource>();
         Unit unit = player.AddComponent<Unit>();
         unit.isPlayer1 = side > 0;
+        // ahead of either player: the stand-in Transform does not turn a child with its parent
         unit.weaponPoint = Make("WeaponPoint", player.transform, 0.6f * side, 0.6f).transform;
         unit.bulletTextField = Label(name + "Bullets", stage, "", -6 * side, 8);
         string winner = side > 0 ? "Player2" : "Player1";
