@@ -5,7 +5,7 @@ public class Gun : Weapon
     protected override void Fire()
     {
 
-        bullet = Instantiate(bulletPrefab, bulletSpawnPos.position, transform.rotation) as GameObject;
+        bullet = Instantiate(bulletPrefab, bulletSpawnPos.position, transform.rotation);
        
         bullet.GetComponent<Rigidbody2D>().velocity = vel*bulletVel;
        

@@ -23,7 +23,7 @@ public class Shotgun : Weapon
         for (int i = 0; i <= 2; i++)
         {
 
-            bullet = Instantiate(bulletPrefab, bulletSpawnPos.position, transform.rotation) as GameObject;
+            bullet = Instantiate(bulletPrefab, bulletSpawnPos.position, transform.rotation);
 
             bullet.GetComponent<Rigidbody2D>().velocity = new Vector3(velo,  randomFloats[i], 0)*bulletVel;
             Destroy(bullet, 3);
