@@ -46,9 +46,7 @@ public class ScreenManager : MonoBehaviour
     public T Push<T>() where T : UIScreen
     {
     
-            Type screenType = typeof(T);
-
-            return Push(screenType) as T;
+            return Push(typeof(T)) as T;
 
 
     }

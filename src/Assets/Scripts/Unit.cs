@@ -372,9 +372,7 @@ public class Unit : MonoBehaviour
         RaycastHit2D hit = Physics2D.Raycast(playerPositon, new Vector2(0, -1), raycastLength, mask);
 
 
-        bool touched = (hit.collider != null);
-       
-        return touched;
+        return hit.collider != null;
 
     }
 }
