@@ -81,7 +81,7 @@ public class Unit : MonoBehaviour
         { 
         float horizontalInput = Input.GetAxisRaw("Horizontal");
 
-        Move(horizontalInput, new Vector3(0, 0, 0));
+        Move(horizontalInput, Vector3.zero);
         }
 
         else
@@ -211,7 +211,7 @@ public class Unit : MonoBehaviour
             if (horizontalInput > 0)
             {
 
-                transform.localEulerAngles = new Vector3(0, 0, 0);
+                transform.localEulerAngles = Vector3.zero;
 
             }
             }

@@ -104,7 +104,7 @@ public class Weapon : MonoBehaviour
             {
                 if (unit.transform.localEulerAngles.y > 0)
                 {
-                    unit.transform.localEulerAngles = new Vector3(0, 0, 0);
+                    unit.transform.localEulerAngles = Vector3.zero;
 
                 }
 
