@@ -113,9 +113,9 @@ public class Unit : MonoBehaviour
                 newOffset.y = 0.4f;
                 GetComponent<BoxCollider2D>().offset = newOffset;
                 
-                Vector2 NewSize = GetComponent<BoxCollider2D>().size;
-                NewSize.y = 0.8f;
-                GetComponent<BoxCollider2D>().size = NewSize;
+                Vector2 newSize = GetComponent<BoxCollider2D>().size;
+                newSize.y = 0.8f;
+                GetComponent<BoxCollider2D>().size = newSize;
 
                 Vector3 gunPosOffset = new Vector3(-gunPosOffsetX, -gunPosOffsetY, 0);
                 weaponPoint.position += gunPosOffset;
@@ -140,9 +140,9 @@ public class Unit : MonoBehaviour
                 newOffset.y = 0.59f;
                 GetComponent<BoxCollider2D>().offset = newOffset;
 
-                Vector2 NewSize = GetComponent<BoxCollider2D>().size;
-                NewSize.y = 1.16f;
-                GetComponent<BoxCollider2D>().size = NewSize;
+                Vector2 newSize = GetComponent<BoxCollider2D>().size;
+                newSize.y = 1.16f;
+                GetComponent<BoxCollider2D>().size = newSize;
 
                 Vector3 gunPosOffset = new Vector3(gunPosOffsetX, gunPosOffsetY, 0);
                 weaponPoint.position += gunPosOffset;
@@ -280,9 +280,9 @@ public class Unit : MonoBehaviour
 
             source.PlayOneShot(hitDeath);
 
-            GameObject ParticleClone = Instantiate(deathParticle);
+            GameObject particleClone = Instantiate(deathParticle);
 
-                ParticleClone.transform.SetParent(transform, false);
+                particleClone.transform.SetParent(transform, false);
 
             SpriteRenderer renderer = coll.GetComponent<SpriteRenderer>();
 
@@ -311,9 +311,9 @@ public class Unit : MonoBehaviour
 
             source.PlayOneShot(laserDeath);
 
-            GameObject ParticleClone = Instantiate(MiddleDeathParticle);
+            GameObject particleClone = Instantiate(MiddleDeathParticle);
 
-            ParticleClone.transform.position = transform.position;
+            particleClone.transform.position = transform.position;
 
             GetComponent<SpriteRenderer>().enabled = false;
 
@@ -364,12 +364,12 @@ public class Unit : MonoBehaviour
 
         LayerMask mask = LayerMask.GetMask("Terrain");
 
-        Vector3 playerPositon = transform.position;
-        playerPositon.x += xOffset;
+        Vector3 playerPosition = transform.position;
+        playerPosition.x += xOffset;
 
-        Debug.DrawRay(playerPositon, new Vector2(0, -1) * raycastLength);
+        Debug.DrawRay(playerPosition, new Vector2(0, -1) * raycastLength);
 
-        RaycastHit2D hit = Physics2D.Raycast(playerPositon, new Vector2(0, -1), raycastLength, mask);
+        RaycastHit2D hit = Physics2D.Raycast(playerPosition, new Vector2(0, -1), raycastLength, mask);
 
 
         return hit.collider != null;
