@@ -8,11 +8,11 @@ public class Popup : UIScreen
     Action confirmCallback;
     Action cancelCallback;
 
-    public void Init(string message, Action callback, Action callback2)
+    public void Init(string message, Action onConfirm, Action onCancel)
     {
         messageTextField.text = message;
-        confirmCallback = callback;
-        cancelCallback = callback2;
+        confirmCallback = onConfirm;
+        cancelCallback = onCancel;
     }
 
     public void OnConfirmButton()
