@@ -18,7 +18,7 @@ public class Weapon : MonoBehaviour
     protected Transform bulletSpawnPos;
 
     public float reloadTime = 1f;
-    protected float reloadTimeLeft = 1f;
+    protected float timeSinceShot = 1f;
     public Transform weaponPoint;
 
     [Header("Weapon Options")]
@@ -29,7 +29,7 @@ public class Weapon : MonoBehaviour
     protected Vector3 vel;
     void Update()
     {
-        reloadTimeLeft += Time.deltaTime;
+        timeSinceShot += Time.deltaTime;
     }
 
     public bool FireGun()
@@ -46,11 +46,11 @@ public class Weapon : MonoBehaviour
         }
          
 
-        if (reloadTime < reloadTimeLeft && bulletNumber > 0)
+        if (reloadTime < timeSinceShot && bulletNumber > 0)
         {
             Fire();
 
-            reloadTimeLeft = 0f;
+            timeSinceShot = 0f;
 
             bulletNumber--;
 
