@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class Shotgun : Weapon
 {
-    int velo;
+    int direction;
 
    List<float> randomFloats = new List<float>();
     
@@ -12,9 +12,9 @@ public class Shotgun : Weapon
     {
 
        if(transform.parent.parent.name == "Player1")
-        { velo = 1; }
+        { direction = 1; }
         else
-        { velo = -1; }
+        { direction = -1; }
 
         randomFloats.Add(Random.Range(0.2f, 0.8f));
         randomFloats.Add(Random.Range(-0.2f, 0.2f));
@@ -25,7 +25,7 @@ public class Shotgun : Weapon
 
             bullet = Instantiate(bulletPrefab, bulletSpawnPos.position, transform.rotation);
 
-            bullet.GetComponent<Rigidbody2D>().velocity = new Vector3(velo,  randomFloats[i], 0)*bulletVel;
+            bullet.GetComponent<Rigidbody2D>().velocity = new Vector3(direction,  randomFloats[i], 0)*bulletVel;
             Destroy(bullet, 3);
 
         }
