@@ -21,7 +21,7 @@ public class Weapon : MonoBehaviour
     protected float timeSinceShot = 1f;
     public Transform weaponPoint;
 
-    [Header("Weapon Options")]
+    [Header("Sounds")]
     public AudioClip weaponSound;
     public AudioClip pickup;
     
